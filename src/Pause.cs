@@ -1,0 +1,145 @@
+using UnityEngine;
+
+/// <summary>
+/// Pause, game-over and mission-complete dialogs; the static flags are shared with other scripts
+/// and reset when this object starts.
+/// </summary>
+public class Pause : MonoBehaviour
+{
+	public static bool p;
+	public static bool Gameover;
+	public static bool MissionComplete;
+	public GameObject TopBar;
+	public GameObject PauseMenu;
+	public GameObject GameOverDialog;
+	public GameObject MissionCompdialog;
+	public AudioClip click;
+
+	private void Awake()
+	{
+	}
+
+	private void Start()
+	{
+		p = false;
+		Gameover = false;
+		MissionComplete = false;
+	}
+
+	private void Update()
+	{
+		// Escape toggles pause; pause() does nothing once the game is over or complete.
+		if (Input.GetKeyDown("escape"))
+		{
+			if (p)
+			{
+				this.unpause();
+			}
+			else if (!p)
+			{
+				this.pause();
+			}
+		}
+	}
+
+	public void pause()
+	{
+		// Reads the int key "sound" with default 1, separate from the string key "Sound" used by
+		// the menu.
+		if (PlayerPrefs.GetInt("sound", 1) == 1)
+		{
+			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+		}
+		if (!Pause.Gameover && !Pause.MissionComplete)
+		{
+			// timeScale 0 stops physics and scaled time; radar and audio are paused along with it.
+			Time.timeScale = 0f;
+			Pause.p = true;
+			// Requires an object tagged Player carrying RadarSystem, or this throws.
+			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = false;
+			AudioListener.pause = true;
+			this.PauseMenu.SetActive(true);
+			this.TopBar.SetActive(false);
+		}
+	}
+
+	public void unpause()
+	{
+		if (!Pause.Gameover && !Pause.MissionComplete)
+		{
+			Time.timeScale = 1f;
+			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = true;
+			AudioListener.pause = false;
+			Pause.p = false;
+			this.PauseMenu.SetActive(false);
+			this.TopBar.SetActive(true);
+		}
+	}
+
+	public void Resume()
+	{
+		if (PlayerPrefs.GetInt("sound", 1) == 1)
+		{
+			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+		}
+		this.unpause();
+	}
+
+	public void Menu()
+	{
+		if (PlayerPrefs.GetInt("sound", 1) == 1)
+		{
+			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+		}
+		// Unpausing first restores timeScale, which persists across scene loads.
+		this.unpause();
+		Application.LoadLevel("mainmenu");
+	}
+
+	public void Restart()
+	{
+		if (PlayerPrefs.GetInt("sound", 1) == 1)
+		{
+			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+		}
+		this.unpause();
+		Application.LoadLevel(Application.loadedLevel);
+	}
+
+	public void next()
+	{
+		if (Application.loadedLevelName == "gunshipbattlescene1")
+		{
+			Application.LoadLevel("gunshipbattlescene2");
+		}
+		else if (Application.loadedLevelName == "gunshipbattlescene2")
+		{
+			Application.LoadLevel("gunshipbattlescene3");
+		}
+		else if (Application.loadedLevelName == "gunshipbattlescene3")
+		{
+			Application.LoadLevel("gunshipbattlescene4");
+		}
+	}
+
+	public void GameOver()
+	{
+		// Guard keeps the dialog from being set up twice when GameOver is called repeatedly.
+		if (!Pause.Gameover)
+		{
+			this.TopBar.SetActive(false);
+			this.GameOverDialog.SetActive(true);
+			Pause.Gameover = true;
+			// p is set so Escape calls unpause, which is ignored while Gameover is true.
+			Pause.p = true;
+		}
+	}
+
+	public void Missioncomplete()
+	{
+		this.TopBar.SetActive(false);
+		this.MissionCompdialog.SetActive(true);
+		Pause.MissionComplete = true;
+		Pause.p = true;
+	}
+}
