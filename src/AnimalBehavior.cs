@@ -428,14 +428,12 @@ public class AnimalBehavior : MonoBehaviour {
 								{
 									if (angle1 > 45 && angle1 <= 180)
 									{
-										// Turns at 20 degrees per second, scaled by the fixed step
-										// even though this runs in Update, so the real rate
-										// depends on frame rate.
-										transform.Rotate(new Vector3(0, 20 * Time.fixedDeltaTime, 0));
+										// Turns at 20 degrees per second, whatever the frame rate.
+										transform.Rotate(new Vector3(0, 20 * Time.deltaTime, 0));
 									}
 									else
 									{
-										transform.Rotate(new Vector3(0, -20 * Time.fixedDeltaTime, 0));
+										transform.Rotate(new Vector3(0, -20 * Time.deltaTime, 0));
 									}
 								}
 							}

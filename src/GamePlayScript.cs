@@ -215,9 +215,8 @@ public class GamePlayScript : MonoBehaviour {
 				// Fixed step is reset to 0.02 times the time scale, so with scale 1 it is 0.02.
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				// Resume checks for "OFF", but Start mutes on "FALSE", so the two sound settings
-				// do not match.
-				if (PlayerPrefs.GetString("Sound") != "OFF")
+				// A game muted in the menu ("FALSE") stays muted.
+				if (PlayerPrefs.GetString("Sound") != "FALSE")
 				AudioListener.volume = 1;
 				
 				pause = false;
@@ -229,7 +228,7 @@ public class GamePlayScript : MonoBehaviour {
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if (PlayerPrefs.GetString("Sound") != "OFF")
+				if (PlayerPrefs.GetString("Sound") != "FALSE")
 				AudioListener.volume = 1;
 				
 				pause = false;
@@ -244,7 +243,7 @@ public class GamePlayScript : MonoBehaviour {
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;
 				Time.maximumDeltaTime = Time.timeScale * initialMaxDeltaTime;
-				if (PlayerPrefs.GetString("Sound") != "OFF")
+				if (PlayerPrefs.GetString("Sound") != "FALSE")
 				AudioListener.volume = 1;
 				
 				pause = false;
@@ -252,8 +251,8 @@ public class GamePlayScript : MonoBehaviour {
 			}
 		}
 		
-		// This checks loinReached.gameOver1 as well, another way the hunt can fail.
-		if (gameOver || loinReached.gameOver1)
+		// This checks bearreached.gameOver1 as well: a bear that reaches the player fails the hunt.
+		if (gameOver || bearreached.gameOver1)
 		{
 			
 				

@@ -108,12 +108,14 @@ public class MainMenuScript : MonoBehaviour {
 					AudioListener.volume=0.0f;
 					sound=false;
 					PlayerPrefs.SetString("Sound","FALSE");
+					PlayerPrefs.SetInt("sound",0);
 				}
 			}
 			else{
 				if(GUI.Button(new Rect((Screen.width*0.025f),(Screen.height*0.01f),(Screen.width*0.05f),(Screen.width*0.055f)),"0",soundStyle)){
 					sound=true;
 					PlayerPrefs.SetString("Sound","TRUE");
+					PlayerPrefs.SetInt("sound",1);
 					audio.PlayOneShot(clickFX);
 					AudioListener.volume=1.0f;
 				}

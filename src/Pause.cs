@@ -44,8 +44,8 @@ public class Pause : MonoBehaviour
 
 	public void pause()
 	{
-		// Reads the int key "sound" with default 1, separate from the string key "Sound" used by
-		// the menu.
+		// Reads the int key "sound" with default 1, which the menu's sound button saves beside the
+		// string key "Sound".
 		if (PlayerPrefs.GetInt("sound", 1) == 1)
 		{
 			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
