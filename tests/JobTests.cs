@@ -73,6 +73,9 @@ public class JobTests : IDisposable {
 		host.Run("click 1");
 		Assert.Contains("== Loading1", host.Run("click SELECT"));
 		Assert.Equal(1, PlayerPrefs.GetInt("Gun"));
+		host.Run("wait 2");
+		GameObject[] models = Part<Gun>("FPSCamera").guns;
+		Assert.Equal((false, true, false), (models[0].activeSelf, models[1].activeSelf, models[2].activeSelf));
 	}
 
 	[Theory]
@@ -101,6 +104,7 @@ public class JobTests : IDisposable {
 		var host = new Host("Levels1");
 		host.Run("click FIRE");
 		Assert.False(Gun.allowShoot);
+		Assert.True(AnimalBehavior.stop);
 		Assert.False(Part<Camera>("FPSCamera").enabled);
 		Assert.True(Time.timeScale < 1);
 		Assert.Contains("label HUNT COMPLETED", host.Run("wait 12"));
@@ -156,7 +160,9 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void HuntPause_ResumeKeepsMuteRestartAndMenu() {
 		var host = Open("Levels1", () => PlayerPrefs.SetString("Sound", "FALSE"));
-		Assert.Contains("label GAME PAUSED", host.Run("tap 1220 60"));
+		string paused = host.Run("tap 1220 60");
+		Assert.Contains("label GAME PAUSED", paused);
+		Assert.DoesNotContain("FIRE", paused);
 		Assert.Equal(0, Time.timeScale);
 		host.Run("click RESUME");
 		Assert.Equal((1f, 0f, false), (Time.timeScale, AudioListener.volume, GamePlayScript.pause));
