@@ -19,6 +19,12 @@ public class JobTests : IDisposable {
 	static T Part<T>(string name) where T : Component => GameObject.Find(name).GetComponent<T>();
 	static AnimalBehavior Bear => Part<AnimalBehavior>("Bear");
 
+	/// <summary>Turns the gun by the given degrees to the right of the bear and presses FIRE.</summary>
+	static void FireAside(Host host, float degrees) {
+		GameObject.Find("FPSCamera").transform.localEulerAngles = new Vector3(0, degrees, 0);
+		host.Run("click FIRE");
+	}
+
 	public void Dispose() => Assert.DoesNotContain(Engine.Log, line => line.StartsWith("exception"));
 
 	[Fact]
@@ -117,8 +123,7 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void BodyShot_CountsWhereBodyShotsAreAllowed() {
 		var host = new Host("Levels1");
-		GameObject.Find("FPSCamera").transform.localEulerAngles = new Vector3(0, 1.1f, 0);
-		host.Run("click FIRE");
+		FireAside(host, 1.1f);
 		Assert.Contains("label HUNT COMPLETED", host.Run("wait 12"));
 		Assert.Equal(0, GamePlayScript.targetNumber);
 	}
@@ -137,8 +142,7 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void Miss_AlarmsTheBearWhichEscapesAndFailsTheHunt() {
 		var host = new Host("Levels1");
-		GameObject.Find("FPSCamera").transform.localEulerAngles = new Vector3(0, 20, 0);
-		host.Run("click FIRE");
+		FireAside(host, 20);
 		Assert.True(AnimalBehavior.gunFire);
 		Assert.Equal(2, Bear.state);
 		Assert.Contains("audio runActive", host.Run("wait 2"));
@@ -150,8 +154,7 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void BearAttack_ChargingBearKillsThePlayer() {
 		var host = new Host("Levels2");
-		GameObject.Find("FPSCamera").transform.localEulerAngles = new Vector3(0, 20, 0);
-		host.Run("click FIRE");
+		FireAside(host, 20);
 		Assert.Contains("label FAILED", host.Run("wait 6"));
 		Assert.True(bearreached.gameOver1);
 		Assert.False(GameObject.Find("Bear").GetComponent<bearreached>().Player.activeSelf);

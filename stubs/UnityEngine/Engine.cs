@@ -22,8 +22,8 @@ public static class Engine {
 
 	public static IEnumerable<GameObject> Objects => all.Where(g => g.activeInHierarchy).ToList();
 
-	/// <summary>Starts afresh (no objects, preferences, time or input left) and loads the named scene.</summary>
-	public static void Begin(List<(string name, Action build)> buildOrder, string firstScene) {
+	/// <summary>Starts afresh (no objects, preferences, time or input left), seeds Random and loads the named scene.</summary>
+	public static void Begin(List<(string name, Action build)> buildOrder, string firstScene, int seed = 1) {
 		Unload();
 		scenes = buildOrder;
 		Log.Clear();
@@ -38,8 +38,10 @@ public static class Engine {
 		AudioListener.volume = 1;
 		AudioListener.pause = false;
 		GUI.color = Color.white;
-		Random.numbers = new System.Random(1);
-		Load(IndexOf(firstScene));
+		Random.numbers = new System.Random(seed);
+		Application.loadedLevel = -1;
+		if (IndexOf(firstScene) < 0) Log.Add("no scene " + firstScene);
+		else Load(IndexOf(firstScene));
 	}
 
 	internal static int IndexOf(string name) => scenes.FindIndex(s => string.Equals(s.name, name, StringComparison.OrdinalIgnoreCase));
@@ -79,6 +81,8 @@ public static class Engine {
 
 	static bool Live(MonoBehaviour b) => b && b.enabled && b.gameObject.activeInHierarchy;
 
+	/// <summary>Calls the method on the enabled behaviours of active objects: with starting, on those not yet
+	/// started (and marks them started), else on those already started.</summary>
 	static void Each(string method, bool starting = false) {
 		foreach (MonoBehaviour b in Objects.SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList())
 			if (Live(b) && b.started != starting) {
