@@ -40,8 +40,8 @@ public static class Engine {
 		GUI.color = Color.white;
 		Random.numbers = new System.Random(seed);
 		Application.loadedLevel = -1;
-		if (IndexOf(firstScene) < 0) Log.Add("no scene " + firstScene);
-		else Load(IndexOf(firstScene));
+		Application.LoadLevel(firstScene);
+		if (pending >= 0) Load(pending);
 	}
 
 	internal static int IndexOf(string name) => scenes.FindIndex(s => string.Equals(s.name, name, StringComparison.OrdinalIgnoreCase));
@@ -162,8 +162,9 @@ public class Application {
 	public static void LoadLevel(int index) => Engine.pending = index;
 	/// <summary>The name matches regardless of case.</summary>
 	public static void LoadLevel(string name) {
-		if (Engine.IndexOf(name) < 0) Engine.Log.Add("no scene " + name);
-		else Engine.pending = Engine.IndexOf(name);
+		int index = Engine.IndexOf(name);
+		if (index < 0) Engine.Log.Add("no scene " + name);
+		else Engine.pending = index;
 	}
 	public static void Quit() => Engine.Log.Add("quit");
 	public static void OpenURL(string url) => Engine.Log.Add("open " + url);
