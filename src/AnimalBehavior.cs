@@ -296,10 +296,9 @@ public class AnimalBehavior : MonoBehaviour {
 							}
 							else
 							{
-								// For any pose other than runPose[0], this clears the flag every
-								// other frame, so the run clip and destination are set again
-								// repeatedly.
-								if (currentAnimation != runPose[0]) //if it is not the big deer then we check is the animation stared from begining cause of the to-random testing selection
+								// For any pose other than runPose[0], a fresh run clip and
+								// destination are set each time the clip starts again from 0.
+								if (currentAnimation != runPose[0] && animation[currentAnimation].normalizedTime == 0) //if it is not the big deer then we check is the animation stared from begining cause of the to-random testing selection
 									animationStarted = false;
 							}
 							
@@ -390,8 +389,10 @@ public class AnimalBehavior : MonoBehaviour {
 					
 					case 6:
 							float angle1 = Vector3.Angle((walkPoints[walkIndex].position - transform.position), transform.forward);
-							// The angle is never above 180, so only the 0 to 45 part applies:
-							// within 45 degrees of the waypoint counts as facing it.
+							// A waypoint on the left counts from 360 down, so up to 180 turns right,
+							// above it turns left, and within 45 degrees either side counts as facing it.
+							if (Vector3.Cross(transform.forward, walkPoints[walkIndex].position - transform.position).y < 0)
+								angle1 = 360 - angle1;
 							if ((angle1 <= 45 && angle1 >= 0) || (angle1 >= 315 && angle1 <= 360))
 							{
 								if (!run)

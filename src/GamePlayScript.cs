@@ -223,7 +223,7 @@ public class GamePlayScript : MonoBehaviour {
 			}
 			
 			//Restart
-			if (Input.GetKeyUp(KeyCode.P) || GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.85f, Screen.width * 0.3f, Screen.height * 0.15f),  "RESTART", button) )
+			if (Input.GetKeyDown(KeyCode.P) || GUI.Button(new Rect(Screen.width * 0.35f, Screen.height * 0.85f, Screen.width * 0.3f, Screen.height * 0.15f),  "RESTART", button) )
 			{
 				Time.timeScale = 1;
 				Time.fixedDeltaTime = 0.02f * Time.timeScale;

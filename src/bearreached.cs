@@ -31,7 +31,7 @@ public class bearreached : MonoBehaviour {
 
 		}
 
-		if(distance<19)
+		if(distance<19 && !isgameover)
 		{
 			isgameover = true;
 			Instantiate(blood,Player.transform.position,Player.transform.rotation);

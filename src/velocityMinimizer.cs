@@ -11,7 +11,7 @@ public class velocityMinimizer : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		rigidbody.velocity.Normalize();
+		rigidbody.velocity = rigidbody.velocity.normalized;
 
 
 

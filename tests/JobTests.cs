@@ -154,8 +154,10 @@ public class JobTests : IDisposable {
 	[Fact]
 	public void BearAttack_ChargingBearKillsThePlayer() {
 		var host = new Host("Levels2");
+		GameObject.Find("Bear").GetComponent<bearreached>().blood.SetActive(true);
 		FireAside(host, 20);
 		Assert.Contains("label FAILED", host.Run("wait 6"));
+		Assert.Single(Engine.Objects, g => g.name == "Blood(Clone)");
 		Assert.True(bearreached.gameOver1);
 		Assert.False(GameObject.Find("Bear").GetComponent<bearreached>().Player.activeSelf);
 	}
@@ -200,13 +202,16 @@ public class JobTests : IDisposable {
 		Assert.Equal(1 - kills, GamePlayScript.targetNumber);
 	}
 
-	[Fact]
-	public void Turning_BearTurnsTwentyDegreesASecondTowardItsWalkPoint() {
+	[Theory]
+	[InlineData(6f, "TurnLeft", -1), InlineData(-6f, "TurnRight", 1)]
+	public void Turning_BearTurnsTwentyDegreesASecondTowardItsWalkPoint(float x, string pose, int side) {
 		var host = new Host("Levels1");
-		Bear.state = 6;
+		Bear.walkPoints[0].position = new Vector3(x, 0, 48);
+		Bear.state = 1;
 		float before = Bear.transform.localEulerAngles.y;
 		host.Run("wait 1");
-		Assert.InRange(Bear.transform.localEulerAngles.y - before, 19f, 22f);
+		Assert.InRange((Bear.transform.localEulerAngles.y - before) * side, 19f, 22f);
+		Assert.True(Bear.GetComponent<Animation>()[pose].normalizedTime > 0);
 	}
 
 	[Fact]
@@ -301,7 +306,9 @@ public class JobTests : IDisposable {
 		GameObject ship = GameObject.Find("Gunship");
 		ship.SendMessage("off");
 		Assert.True(ship.GetComponent<Rigidbody>().isKinematic);
+		ship.GetComponent<Rigidbody>().velocity = new Vector3(0, 0, 30);
 		host.Run("wait 1");
+		Assert.Equal(1f, ship.GetComponent<Rigidbody>().velocity.magnitude, 3);
 		Assert.False(ship.GetComponent<Rigidbody>().isKinematic);
 		Assert.InRange(ship.transform.position.z, 10f, 11f);
 		Assert.Equal(0.3f, Part<Renderer>("Canopy").material.color.a);
