@@ -95,7 +95,7 @@ public static class Scenes {
 		blood.SetActive(false);
 		var bullet = new GameObject("Bullet");
 		bullet.AddComponent<AudioSource>();
-		bullet.AddComponent<hfhhf>();
+		bullet.AddComponent<MoveForward>();
 		var flight = bullet.AddComponent<SniperBulletACam>();
 		flight.myCam = Obj("BulletCam", 0, 0.5f, -2, bullet);
 		flight.myCam.AddComponent<Camera>();
@@ -156,7 +156,7 @@ public static class Scenes {
 		ship.AddComponent<FlightOnHit>().SoundOnHit = new[] { Clip("crash") };
 		ship.AddComponent<DamageManager>();
 		ship.AddComponent<velocityMinimizer>();
-		ship.AddComponent<hfhhf>();
+		ship.AddComponent<MoveForward>();
 		ship.AddComponent<RadarSystem>().radarT = Tex("radar");
 		var canopy = Obj("Canopy", 0, 1, 1, ship);
 		canopy.AddComponent<Renderer>();

@@ -260,7 +260,7 @@ public class JobTests : IDisposable {
 	public void ChaseCamera_FollowsCyclesViewsAndRemovesItself() {
 		var host = new Host("gunshipbattlescene1");
 		Transform cam = GameObject.Find("Camera").transform, ship = GameObject.Find("Gunship").transform;
-		ship.GetComponent<hfhhf>().enabled = false;
+		ship.GetComponent<MoveForward>().enabled = false;
 		host.Run("wait 1");
 		Assert.InRange(ship.position.z - cam.position.z, 14f, 16f);
 		host.Run("key C");
