@@ -6,7 +6,7 @@ using UnityEngine;
 /// </summary>
 public class Pause : MonoBehaviour
 {
-	public static bool p;
+	public static bool paused;
 	public static bool Gameover;
 	public static bool MissionComplete;
 	public GameObject TopBar;
@@ -21,7 +21,7 @@ public class Pause : MonoBehaviour
 
 	private void Start()
 	{
-		p = false;
+		paused = false;
 		Gameover = false;
 		MissionComplete = false;
 	}
@@ -31,11 +31,11 @@ public class Pause : MonoBehaviour
 		// Escape toggles pause; pause() does nothing once the game is over or complete.
 		if (Input.GetKeyDown("escape"))
 		{
-			if (p)
+			if (paused)
 			{
 				this.unpause();
 			}
-			else if (!p)
+			else if (!paused)
 			{
 				this.pause();
 			}
@@ -54,7 +54,7 @@ public class Pause : MonoBehaviour
 		{
 			// timeScale 0 stops physics and scaled time; radar and audio are paused along with it.
 			Time.timeScale = 0f;
-			Pause.p = true;
+			Pause.paused = true;
 			// Requires an object tagged Player carrying RadarSystem, or this throws.
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = false;
 			AudioListener.pause = true;
@@ -70,7 +70,7 @@ public class Pause : MonoBehaviour
 			Time.timeScale = 1f;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = true;
 			AudioListener.pause = false;
-			Pause.p = false;
+			Pause.paused = false;
 			this.PauseMenu.SetActive(false);
 			this.TopBar.SetActive(true);
 		}
@@ -130,8 +130,8 @@ public class Pause : MonoBehaviour
 			this.TopBar.SetActive(false);
 			this.GameOverDialog.SetActive(true);
 			Pause.Gameover = true;
-			// p is set so Escape calls unpause, which is ignored while Gameover is true.
-			Pause.p = true;
+			// paused is set so Escape calls unpause, which is ignored while Gameover is true.
+			Pause.paused = true;
 		}
 	}
 
@@ -140,6 +140,6 @@ public class Pause : MonoBehaviour
 		this.TopBar.SetActive(false);
 		this.MissionCompdialog.SetActive(true);
 		Pause.MissionComplete = true;
-		Pause.p = true;
+		Pause.paused = true;
 	}
 }

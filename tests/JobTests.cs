@@ -237,7 +237,7 @@ public class JobTests : IDisposable {
 		Assert.Contains("texture radar", host.Run("key Escape"));
 		host.Run("key Escape");
 		host.Run("click Resume");
-		Assert.Equal((1f, false), (Time.timeScale, Pause.p));
+		Assert.Equal((1f, false), (Time.timeScale, Pause.paused));
 		host.Run("key Escape");
 		Assert.Contains("load gunshipbattlescene1", host.Run("click Restart"));
 		host.Run("key Escape");
