@@ -33,11 +33,11 @@ public class Pause : MonoBehaviour
 		{
 			if (paused)
 			{
-				this.unpause();
+				unpause();
 			}
 			else if (!paused)
 			{
-				this.pause();
+				pause();
 			}
 		}
 	}
@@ -48,31 +48,31 @@ public class Pause : MonoBehaviour
 		// string key "Sound".
 		if (PlayerPrefs.GetInt("sound", 1) == 1)
 		{
-			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+			AudioSource.PlayClipAtPoint(click, Vector3.zero);
 		}
-		if (!Pause.Gameover && !Pause.MissionComplete)
+		if (!Gameover && !MissionComplete)
 		{
 			// timeScale 0 stops physics and scaled time; radar and audio are paused along with it.
 			Time.timeScale = 0f;
-			Pause.paused = true;
+			paused = true;
 			// Requires an object tagged Player carrying RadarSystem, or this throws.
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = false;
 			AudioListener.pause = true;
-			this.PauseMenu.SetActive(true);
-			this.TopBar.SetActive(false);
+			PauseMenu.SetActive(true);
+			TopBar.SetActive(false);
 		}
 	}
 
 	public void unpause()
 	{
-		if (!Pause.Gameover && !Pause.MissionComplete)
+		if (!Gameover && !MissionComplete)
 		{
 			Time.timeScale = 1f;
 			GameObject.FindGameObjectWithTag("Player").GetComponent<RadarSystem>().enabled = true;
 			AudioListener.pause = false;
-			Pause.paused = false;
-			this.PauseMenu.SetActive(false);
-			this.TopBar.SetActive(true);
+			paused = false;
+			PauseMenu.SetActive(false);
+			TopBar.SetActive(true);
 		}
 	}
 
@@ -80,19 +80,19 @@ public class Pause : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("sound", 1) == 1)
 		{
-			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+			AudioSource.PlayClipAtPoint(click, Vector3.zero);
 		}
-		this.unpause();
+		unpause();
 	}
 
 	public void Menu()
 	{
 		if (PlayerPrefs.GetInt("sound", 1) == 1)
 		{
-			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+			AudioSource.PlayClipAtPoint(click, Vector3.zero);
 		}
 		// Unpausing first restores timeScale, which persists across scene loads.
-		this.unpause();
+		unpause();
 		Application.LoadLevel("mainmenu");
 	}
 
@@ -100,9 +100,9 @@ public class Pause : MonoBehaviour
 	{
 		if (PlayerPrefs.GetInt("sound", 1) == 1)
 		{
-			AudioSource.PlayClipAtPoint(this.click, new Vector3(0f, 0f, 0f));
+			AudioSource.PlayClipAtPoint(click, Vector3.zero);
 		}
-		this.unpause();
+		unpause();
 		Application.LoadLevel(Application.loadedLevel);
 	}
 
@@ -125,21 +125,21 @@ public class Pause : MonoBehaviour
 	public void GameOver()
 	{
 		// Guard keeps the dialog from being set up twice when GameOver is called repeatedly.
-		if (!Pause.Gameover)
+		if (!Gameover)
 		{
-			this.TopBar.SetActive(false);
-			this.GameOverDialog.SetActive(true);
-			Pause.Gameover = true;
+			TopBar.SetActive(false);
+			GameOverDialog.SetActive(true);
+			Gameover = true;
 			// paused is set so Escape calls unpause, which is ignored while Gameover is true.
-			Pause.paused = true;
+			paused = true;
 		}
 	}
 
 	public void Missioncomplete()
 	{
-		this.TopBar.SetActive(false);
-		this.MissionCompdialog.SetActive(true);
-		Pause.MissionComplete = true;
-		Pause.paused = true;
+		TopBar.SetActive(false);
+		MissionCompdialog.SetActive(true);
+		MissionComplete = true;
+		paused = true;
 	}
 }

@@ -9,6 +9,6 @@ public class RotateCar : MonoBehaviour
 	private void Update()
 	{
 		// Turns a fixed amount per frame, so spin speed depends on frame rate.
-		base.transform.Rotate(0f, 0.099999994f, 0f);
+		transform.Rotate(0f, 0.099999994f, 0f);
 	}
 }

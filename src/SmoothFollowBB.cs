@@ -1,4 +1,3 @@
-using System;
 using UnityEngine;
 
 /// <summary>
@@ -36,36 +35,36 @@ public class SmoothFollowBB : MonoBehaviour
 
 	private void Awake()
 	{
-		this.target = GameObject.FindGameObjectWithTag("Player").transform;
+		target = GameObject.FindGameObjectWithTag("Player").transform;
 	}
 
 	private void Start()
 	{
-		this.camRectN = new Rect((float)Screen.width * 0.8f, (float)Screen.height * 0.1f, (float)Screen.width * 0.1f, (float)Screen.width * 0.1f);
-		this.camRectP = new Rect((float)Screen.width * 0.7875f, (float)Screen.height * 0.0875f, (float)Screen.width * 0.125f, (float)Screen.width * 0.125f);
-		this.camRect = this.camRectN;
-		this.dist = this.distance;
-		this.ht = this.height;
-		this.camPos = 0;
-		this.angle = 6f;
-		this.lerpDist = this.dist;
-		this.lerpHeight = this.ht;
-		this.lerpAngle = this.angle;
+		camRectN = new Rect(Screen.width * 0.8f, Screen.height * 0.1f, Screen.width * 0.1f, Screen.width * 0.1f);
+		camRectP = new Rect(Screen.width * 0.7875f, Screen.height * 0.0875f, Screen.width * 0.125f, Screen.width * 0.125f);
+		camRect = camRectN;
+		dist = distance;
+		ht = height;
+		camPos = 0;
+		angle = 6f;
+		lerpDist = dist;
+		lerpHeight = ht;
+		lerpAngle = angle;
 	}
 
 	private void LateUpdate()
 	{
 		// With no target the camera destroys itself rather than follow nothing.
-		if (!this.target)
+		if (!target)
 		{
-			UnityEngine.Object.Destroy(base.gameObject);
+			Destroy(gameObject);
 			return;
 		}
 		// Places the camera lerpDist behind and lerpHeight above the target, then copies the
 		// target's yaw and tilts by lerpAngle.
-		base.transform.position = this.target.position - this.target.forward * this.lerpDist + Vector3.up * this.lerpHeight;
-		base.transform.LookAt(this.target);
-		base.transform.localEulerAngles = new Vector3(base.transform.localEulerAngles.x - this.lerpAngle, this.target.localEulerAngles.y, base.transform.localEulerAngles.z);
+		transform.position = target.position - target.forward * lerpDist + Vector3.up * lerpHeight;
+		transform.LookAt(target);
+		transform.localEulerAngles = new Vector3(transform.localEulerAngles.x - lerpAngle, target.localEulerAngles.y, transform.localEulerAngles.z);
 	}
 
 	private void Update()
@@ -73,68 +72,63 @@ public class SmoothFollowBB : MonoBehaviour
 		foreach (Touch current in Input.touches)
 		{
 			// Touch y is flipped because IMGUI rectangles count from the top of the screen.
-			Vector2 position = new Vector2(current.position.x, (float)Screen.height - current.position.y);
-			if (this.camRect.Contains(position))
+			Vector2 position = new Vector2(current.position.x, Screen.height - current.position.y);
+			if (camRect.Contains(position))
 			{
 				// The pressed rectangle is slightly larger, giving a visual press state; a view
 				// change happens only when the touch ends inside it.
-				this.camRect = this.camRectP;
+				camRect = camRectP;
 				if (current.phase == TouchPhase.Ended)
 				{
-					this.camPos++;
+					camPos++;
 				}
 			}
 			else
 			{
-				this.camRect = this.camRectN;
+				camRect = camRectN;
 			}
 		}
 		if (Input.touchCount == 0)
 		{
-			this.camRect = this.camRectN;
+			camRect = camRectN;
 		}
 		if (Input.GetKeyDown(KeyCode.C))
 		{
-			this.camPos++;
+			camPos++;
 		}
 		// Wraps the view index back to 0 after view 2.
-		if (this.camPos >= 3)
+		if (camPos >= 3)
 		{
-			this.camPos = 0;
+			camPos = 0;
 		}
-		switch (this.camPos)
+		switch (camPos)
 		{
 		case 0:
-			this.ht = this.height;
-			this.dist = this.distance;
-			this.angle = 0f;
+			ht = height;
+			dist = distance;
+			angle = 0f;
 			break;
 		case 1:
-			this.ht = 4f;
-			this.dist = 10f;
-			this.angle = 0f;
+			ht = 4f;
+			dist = 10f;
+			angle = 0f;
 			break;
 		case 2:
-			this.ht = 10f;
-			this.dist = 0.5f;
-			this.angle = 0f;
+			ht = 10f;
+			dist = 0.5f;
+			angle = 0f;
 			break;
 		}
 		// Eases toward the target values at rate deltaTime*2, so view changes glide instead of
 		// snap.
-		this.lerpDist = Mathf.Lerp(this.lerpDist, this.dist, Time.deltaTime * 2f);
-		this.lerpHeight = Mathf.Lerp(this.lerpHeight, this.ht, Time.deltaTime * 2f);
-		this.lerpAngle = Mathf.Lerp(this.lerpAngle, this.angle, Time.deltaTime * 2f);
+		lerpDist = Mathf.Lerp(lerpDist, dist, Time.deltaTime * 2f);
+		lerpHeight = Mathf.Lerp(lerpHeight, ht, Time.deltaTime * 2f);
+		lerpAngle = Mathf.Lerp(lerpAngle, angle, Time.deltaTime * 2f);
 	}
 
 	private void OnGUI()
 	{
-		GUI.DrawTexture(this.camRect, this.camButtonT);
-		GUI.Label(new Rect((float)Screen.width * 0.35f, (float)Screen.height * 0.5f, (float)Screen.width * 0.3f, (float)Screen.width * 0.3f), string.Concat(new object[]
-		{
-			string.Empty,
-			base.transform.forward,
-			string.Empty
-		}));
+		GUI.DrawTexture(camRect, camButtonT);
+		GUI.Label(new Rect(Screen.width * 0.35f, Screen.height * 0.5f, Screen.width * 0.3f, Screen.width * 0.3f), "" + transform.forward);
 	}
 }
