@@ -317,18 +317,14 @@ public class AnimalBehavior : MonoBehaviour {
 								}
 								else
 								{
-									bool flag = false;
-									
 									runIndex++;
 									// Running out of run points without a FinalPoint removes the
 									// animal without failing the hunt.
 									if (runIndex >= runningPoints.Length)
 									{
-										flag = true;
 										Destroy(gameObject);
 									}
-									
-									if (!flag)
+									else
 									{
 											agent.SetDestination(runningPoints[runIndex].position);	
 									}

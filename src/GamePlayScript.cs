@@ -59,8 +59,8 @@ public class GamePlayScript : MonoBehaviour {
 		
 		// Font size scales with screen width: on a 1080 wide screen, buttons get 37 and titles
 		// 108.
-		button.fontSize = (int) Screen.width * 35 / 1000; 
-		textStyle.fontSize = (int) Screen.width * 100 / 1000;
+		button.fontSize = Screen.width * 35 / 1000; 
+		textStyle.fontSize = Screen.width * 100 / 1000;
 		
 		textStyle.normal.textColor = Color.white;
 		
