@@ -1,11 +1,11 @@
-// One short test a job of ../shared/DESIGN.md, through the example's scenes and commands, then the rules the jobs rest on.
+// One short test for each thing a player can do, through the example's scenes and commands, then the rules these rest on.
 using System;
 using UnityEngine;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests : IDisposable {
+public class GameTests : IDisposable {
 	/// <summary>Starts afresh at the splash, sets preferences as an earlier run would have saved them, and loads the scene.</summary>
 	static Host Open(string scene, Action prefs) {
 		var host = new Host("Splash");
